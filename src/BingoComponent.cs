@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Pattern reads mBingoNumer.mIsSelected, not this component's mIsSelected.
+/// </summary>
+public class BingoComponent : MonoBehaviour
+{
+	public BingoNumber mBingoNumer;
+	public bool mIsSelected = false;
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}
