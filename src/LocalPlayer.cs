@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
+public delegate void LoadImageCallback();
+
 public class LocalPlayer : MonoBehaviour
 {
 	public string mName = string.Empty;
