@@ -62,9 +62,16 @@ public class Bingo
 		{
 			int minRange = (columnIndex * 15) + 1;
 			int maxRange = minRange + 14;
-			// Every number from 1 to 75 appears exactly once, grouped by letter from b to o. Order
-			// is random only within a letter.
 			outputNumbers.AddRange(Bingo.getNumbers(minRange, maxRange, 15, bingoLetters[columnIndex]) );
+		}
+		// Every number from 1 to 75 appears exactly once. The list is gathered by letter, so it is
+		// shuffled whole to mix the letters.
+		for (int index = outputNumbers.Count - 1; index > 0; index--)
+		{
+			int swapIndex = UnityEngine.Random.Range(0, index + 1);
+			BingoNumber swapNumber = outputNumbers[index];
+			outputNumbers[index] = outputNumbers[swapIndex];
+			outputNumbers[swapIndex] = swapNumber;
 		}
 		return outputNumbers;
 	}

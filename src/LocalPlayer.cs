@@ -33,6 +33,7 @@ public class LocalPlayer : MonoBehaviour
 		if(myInstance == null ) {
 			myInstance = this;
 			DontDestroyOnLoad(gameObject);
+			Spinner.OnSpinComplete += setSpinWheelResult;
 		} else {
 			Destroy (gameObject);
 		}

@@ -97,21 +97,20 @@ public class Pattern
 			// The four corners plus the centre cell, 12.
 			int[] indexArray = {0, 4, 12, 20, 24};
 			bool foundBingo = true;
+			int selected = 0;
 			int loop = 0;
 			for(loop = 0; loop < indexArray.Length; loop++) {
 				BingoComponent bingoComp = grid.GetChild(indexArray[loop]).GetComponent<BingoComponent>();
-				foundBingo = bingoComp.mBingoNumer.mIsSelected;
-				if(!foundBingo){
-					foundBingo = false;
-					break;
+				if(bingoComp.mBingoNumer.mIsSelected){
+					selected++;
 				}
 			}
+			foundBingo = (selected == indexArray.Length);
 			isCornerPattern = foundBingo;
 			bingo.mIsBingo = foundBingo;
 
-			// loop counts the selected cells before the first unselected one in indexArray order,
-			// not all selected cells. It is 5 only when all are selected.
-			bingo.winProbabilities.Add(loop);
+			// Every selected cell of the five counts. It is 5 only when all are selected.
+			bingo.winProbabilities.Add(selected);
 		}
 		
 		bingo.bingCol = col;
