@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			obj.mDestroyed = true;
 			GameObject go = obj as GameObject;
 			if(go != null) {
 				Engine.mObjects.Remove(go);
@@ -26,6 +25,7 @@ namespace UnityEngine
 				foreach(Transform child in go.transform.mChildren.ToArray())
 					Destroy(child.gameObject);
 			}
+			obj.mDestroyed = true;
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -121,7 +121,7 @@ namespace UnityEngine
 
 		public void SetParent(Transform parent)
 		{
-			if(mParent != null)
+			if((object)mParent != null)
 				mParent.mChildren.Remove(this);
 			mParent = parent;
 			if(parent != null)
