@@ -52,7 +52,7 @@ public static class NGUITools
 	{
 		if(clip != null) {
 			mPlayed.Add(clip);
-			Debug.Log("sound: " + clip.name + " at " + AudioListener.volume);
+			Debug.Log("sound: " + clip.name + " (volume " + AudioListener.volume + ")");
 		}
 	}
 }
