@@ -25,9 +25,9 @@ for(int row = 0; row < 5; row++)
 		UILabel label = grid.GetChild(cell).GetComponent<UILabel>();
 		return label.text.PadLeft(2) + (label.color.Equals(Color.blue) ? "*" : " ");
 	})));
-Func<string, UILabel> label = path => path.Split('/').Aggregate(profile, (parent, name) => parent.FindChild(name)).GetComponent<UILabel>();
+Func<string, UILabel> label = path => Scenes.find<UILabel>("profile/" + path);
 Console.WriteLine("level: " + label("level").text + "  name: " + label("name").text + "  coins: " + label("coins/count").text + "  tickets: " + label("tickets/count").text);
-Console.WriteLine("xp: " + profile.FindChild("exp").FindChild("slider").GetComponent<UISlider>().value + "  xp level: " + label("exp/label").text + "  picture: " + profile.FindChild("profPic").GetComponent<UITexture>().mainTexture.name);
+Console.WriteLine("xp: " + Scenes.find<UISlider>("profile/exp/slider").value + "  xp level: " + label("exp/label").text + "  picture: " + Scenes.find<UITexture>("profile/profPic").mainTexture.name);
 Console.WriteLine(profile.FindChild("bingo").gameObject.activeSelf ? "BINGO" : "win chance: " + label("winChance").text);
 SpinWheelResult prize = LocalPlayer.myInstance.mSpinWheelResult;
 Console.WriteLine("spin prize: " + (prize == null ? "none" : prize.mResultText) + "  local player's coins: " + LocalPlayer.myInstance.mCoins);
@@ -55,6 +55,15 @@ public static class Scenes
 	{
 		if(button.GetComponent<BoxCollider>().enabled)
 			GameObject.Find("spinner").GetComponent<Spinner>().onRotate();
+	}
+
+	/// <summary>
+	/// A component by its object's path, e.g. "profile/coins/count".
+	/// </summary>
+	public static T find<T>(string path) where T : Component
+	{
+		string[] names = path.Split('/');
+		return names.Skip(1).Aggregate(GameObject.Find(names[0]).transform, (parent, name) => parent.FindChild(name)).GetComponent<T>();
 	}
 
 	static GameObject child(string name, GameObject parent)

@@ -38,15 +38,6 @@ public abstract class EngineTest
 		Engine.frame();
 	}
 
-	/// <summary>
-	/// A component by its object's path, e.g. "profile/coins/count".
-	/// </summary>
-	protected static T find<T>(string path) where T : Component
-	{
-		string[] names = path.Split('/');
-		return names.Skip(1).Aggregate(GameObject.Find(names[0]).transform, (parent, name) => parent.FindChild(name)).GetComponent<T>();
-	}
-
 	protected static string output(Action action)
 	{
 		TextWriter console = Console.Out;

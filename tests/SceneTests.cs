@@ -33,7 +33,7 @@ public class SceneTests : EngineTest
 		Player.onBingo += count;
 		try {
 			loadGame();
-			UIGrid grid = find<UIGrid>("grid");
+			UIGrid grid = Scenes.find<UIGrid>("grid");
 			List<BingoNumber> cells = grid.GetChildList().Select(cell => cell.GetComponent<BingoComponent>().mBingoNumer).ToList();
 			GameObject bingo = GameObject.Find("profile").transform.FindChild("bingo").gameObject;
 			int drawn = 0;
@@ -51,11 +51,11 @@ public class SceneTests : EngineTest
 				}
 				int best = lines.Max(line => line.Count(cell => cells[cell].mIsSelected));
 				if(!bingo.activeSelf && cells.Any(cell => cell.mIsSelected))
-					Assert.Equal(best * 20 + "%", find<UILabel>("profile/winChance").text);
+					Assert.Equal(best * 20 + "%", Scenes.find<UILabel>("profile/winChance").text);
 			}
 			Assert.Equal(1, bingos);
 			Assert.Contains(lines, line => line.All(cell => cells[cell].mIsSelected));
-			Assert.False(find<UILabel>("profile/winChance").gameObject.activeSelf);
+			Assert.False(Scenes.find<UILabel>("profile/winChance").gameObject.activeSelf);
 			Engine.run(30);
 			Assert.Equal(drawn, NGUITools.mPlayed.Count);
 		} finally {
@@ -67,7 +67,7 @@ public class SceneTests : EngineTest
 	public void cornersCountEveryMarkedCell()
 	{
 		loadGame();
-		UIGrid grid = find<UIGrid>("grid");
+		UIGrid grid = Scenes.find<UIGrid>("grid");
 		foreach(int cell in new[] { 0, 4, 20, 24 })
 			grid.GetChild(cell).GetComponent<BingoComponent>().mBingoNumer.mIsSelected = true;
 		Bingo check = new Pattern().CheckForBingo(grid);
@@ -92,14 +92,14 @@ public class SceneTests : EngineTest
 		PreferenceManager.playerAvatar = pictureUrl(new byte[] { 1, 2, 3 });
 		Application.LoadLevel("GameScene");
 		Engine.run(0.1f);
-		Assert.Equal(new[] { "3", "Ann", "1234", "5", "2" }, new[] { "level", "name", "coins/count", "tickets/count", "exp/label" }.Select(path => find<UILabel>("profile/" + path).text));
-		Assert.Equal(0.5f, find<UISlider>("profile/exp/slider").value);
-		UITexture picture = find<UITexture>("profile/profPic");
+		Assert.Equal(new[] { "3", "Ann", "1234", "5", "2" }, new[] { "level", "name", "coins/count", "tickets/count", "exp/label" }.Select(path => Scenes.find<UILabel>("profile/" + path).text));
+		Assert.Equal(0.5f, Scenes.find<UISlider>("profile/exp/slider").value);
+		UITexture picture = Scenes.find<UITexture>("profile/profPic");
 		Assert.Equal(new byte[] { 1, 2, 3 }, ((Texture2D)picture.mainTexture).EncodeToPNG());
 
 		Player other = new Player(1, "Bob") { mLevel = 4 };
 		other.setProfileUI(GameObject.Find("profile"), 0, 0, 0);
-		Assert.Equal("LVL 4", find<UILabel>("profile/level").text);
+		Assert.Equal("LVL 4", Scenes.find<UILabel>("profile/level").text);
 		Texture2D image = new Texture2D();
 		other.updateProfilePic(null);
 		Assert.NotSame(image, picture.mainTexture);
@@ -109,7 +109,7 @@ public class SceneTests : EngineTest
 		PreferenceManager.playerAvatar = string.Empty;
 		Application.LoadLevel("GameScene");
 		Engine.frame();
-		Assert.Contains(find<UITexture>("profile/profPic").mainTexture, LocalPlayer.myInstance.mGuestTextures);
+		Assert.Contains(Scenes.find<UITexture>("profile/profPic").mainTexture, LocalPlayer.myInstance.mGuestTextures);
 	}
 
 	[Fact]
@@ -141,7 +141,7 @@ public class SceneTests : EngineTest
 	{
 		loadGame();
 		Spinner spinner = GameObject.Find("spinner").GetComponent<Spinner>();
-		BoxCollider button = find<BoxCollider>("spinScreen/spinButton");
+		BoxCollider button = Scenes.find<BoxCollider>("spinScreen/spinButton");
 		Transform wheel = GameObject.Find("wheel").transform;
 		Assert.Equal(309f, wheel.rotation.eulerAngles.z, 3);
 		List<SpinWheelResult> results = new List<SpinWheelResult>();
@@ -200,10 +200,10 @@ public class SceneTests : EngineTest
 	public void themeGivesTheSpriteItsCopyAndTheLabelItsColour()
 	{
 		loadGame();
-		Sprite background = find<UI2DSprite>("background").sprite2D;
+		Sprite background = Scenes.find<UI2DSprite>("background").sprite2D;
 		Assert.Equal("background", background.name);
 		Assert.NotNull(background.texture);
-		Assert.Equal((Color)new Color32(143, 27, 58, 255), find<UILabel>("title").color);
+		Assert.Equal((Color)new Color32(143, 27, 58, 255), Scenes.find<UILabel>("title").color);
 
 		GameObject other = new GameObject("other");
 		Sprite own = new Sprite { name = "no-such-sprite" };
@@ -217,7 +217,7 @@ public class SceneTests : EngineTest
 	public void winPatternLightsEachLineInTurnOverAndOver()
 	{
 		loadGame();
-		UIGrid pattern = find<UIGrid>("pattern");
+		UIGrid pattern = Scenes.find<UIGrid>("pattern");
 		Engine.run(0.5f);
 		foreach(int[] line in lines.Append(lines[0])) {
 			Assert.Equal(line.OrderBy(cell => cell), Enumerable.Range(0, 25).Where(cell => pattern.GetChild(cell).FindChild("highlight").gameObject.activeSelf));
