@@ -61,12 +61,13 @@ public class Spinner : MonoBehaviour {
         // The int Random.Range excludes its upper bound, so the index is 0..6.
         endAngle = startAngles[UnityEngine.Random.Range(0, startAngles.Length)];
         Debug.Log ("angle: " + endAngle);
-        // Adds two full turns before the stop, e.g. -153 becomes -873.
+        // Adds two full turns before the stop, e.g. -153 becomes -873; the rotation is absolute, so
+        // the wheel stops at the stop that is scored.
         int angle = (endAngle - 720);
         
         GoTweenConfig tweenConfig = new GoTweenConfig();
         Vector3 mRot = new Vector3(0,0,0);
-        tweenConfig.rotation(new Vector3(0,0,angle),true);
+        tweenConfig.rotation(new Vector3(0,0,angle),false);
         tweenConfig.easeType = GoEaseType.BackOut;
         tweenConfig.onComplete( (c) =>
         {

@@ -157,6 +157,9 @@ public class SceneTests : EngineTest
 			Engine.run(1f);
 			SpinWheelResult prize = Assert.Single(results);
 			Assert.Equal(prize.mGold + " Coins", prize.mResultText);
+			// The wheel stops at the stop that was scored: -357 + 51 * the prize's index, i.e. 3 + 51 * index.
+			string[] prizes = {"350 Coins","800 Coins","1200 Coins","500 Coins","450 Coins","1350 Coins","650 Coins"};
+			Assert.Equal(3 + 51 * Array.IndexOf(prizes, prize.mResultText), wheel.rotation.eulerAngles.z, 3);
 			Assert.Equal(coins + prize.mGold, LocalPlayer.myInstance.mCoins);
 			Assert.False(button.enabled);
 		} finally {
