@@ -12,7 +12,6 @@ public class Pattern
 	/// </summary>
 	public Bingo CheckForBingo (UIGrid grid)
 	{
-		int min = 0, max = 0;
 		int gridLength = 5;
 		
 		int increment = 1;

@@ -267,7 +267,6 @@ public class PreferenceManager : MonoBehaviour
     
     public static string playerTicketSession{
         get{
-            DateTime date = DateTime.Now;
             string value = PlayerPrefs.GetString("playerTicketSession");
             return value;
         }

@@ -66,7 +66,6 @@ public class Spinner : MonoBehaviour {
         int angle = (endAngle - 720);
         
         GoTweenConfig tweenConfig = new GoTweenConfig();
-        Vector3 mRot = new Vector3(0,0,0);
         tweenConfig.rotation(new Vector3(0,0,angle),false);
         tweenConfig.easeType = GoEaseType.BackOut;
         tweenConfig.onComplete( (c) =>

@@ -21,7 +21,7 @@ public class ThemeManager : MonoBehaviour {
 		    string name = sprite.sprite2D.name;
 			// Loads Resources/"<theme>_theme/<sprite name>". For example, theme 2 with sprite "bg"
 			// loads "2_theme/bg".
-			Sprite spriteInstance = (Sprite) Resources.Load<Sprite>(theme + "/" + name);
+			Sprite spriteInstance = Resources.Load<Sprite>(theme + "/" + name);
 			
 			// If no themed copy exists, the current sprite is kept.
 			if(spriteInstance != null)

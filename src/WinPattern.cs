@@ -27,7 +27,6 @@ public class WinPattern : MonoBehaviour {
     }
     
     IEnumerator animateRows() {
-        int loop = 5;
         int count = 5;
         int increment = 1;
         
@@ -44,7 +43,6 @@ public class WinPattern : MonoBehaviour {
     }
     
     IEnumerator animateColumns() {
-        int loop = 5;
         int count = 5;
         int increment = 5;
         
@@ -129,8 +127,6 @@ public class WinPattern : MonoBehaviour {
     private List<GameObject>  getElements(int index,int increment,UIGrid grid){
         
         int count = 0;
-        
-        int myIndex = 0;
         
         List<GameObject> items = new List<GameObject>();
         
