@@ -28,10 +28,10 @@ public class Pattern
 		//Check for Horizontal
 		for(int loop =0; loop < gridLength; loop ++) {
 			// Treats children 5r to 5r+4 as row r.
-			int index = loop * 5; //Horizontol count
+			int index = loop * gridLength; //Horizontol count
 			int probability = isBingo(index, increment, grid);
 			
-			if(probability == 5) {
+			if(probability == gridLength) {
 				hasBingo = true;
 				row = loop;
 				bingo.mIsBingo = true;
@@ -48,7 +48,7 @@ public class Pattern
 				int index = loop; //Column start
 				int probability = isBingo(index, increment, grid);
 				
-				if(probability == 5) {
+				if(probability == gridLength) {
 					hasBingo = true;
 					col = loop;
 					bingo.mIsBingo = true;
@@ -66,7 +66,7 @@ public class Pattern
 			increment = 6;
 			int probability = isBingo(index, increment, grid);
 			
-			if(probability == 5) {
+			if(probability == gridLength) {
 				hasBingo = true;
 				isLeftDiagonal = true;
 				bingo.mIsBingo = true;
@@ -83,7 +83,7 @@ public class Pattern
 			increment = 4;
 			int probability = isBingo(index, increment, grid);
 			
-			if(probability == 5) {
+			if(probability == gridLength) {
 				hasBingo = true;
 				isRightDiagonal = true;
 				bingo.mIsBingo = true;

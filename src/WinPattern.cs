@@ -92,7 +92,7 @@ public class WinPattern : MonoBehaviour {
          
          List<GameObject> items  = new List<GameObject>();
          
-         for(int k = 0; k < 5; k ++){
+         for(int k = 0; k < pattern.Length; k ++){
              GameObject go = mGrid.GetChild(pattern[k]).gameObject;
              items.Add(go);
          }
