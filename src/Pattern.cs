@@ -29,7 +29,7 @@ public class Pattern
 		for(int loop =0; loop < gridLength; loop ++) {
 			// Treats children 5r to 5r+4 as row r.
 			int index = loop * gridLength; //Horizontol count
-			int probability = isBingo(index, increment, grid);
+			int probability = countSelected(index, increment, grid);
 			
 			if(probability == gridLength) {
 				hasBingo = true;
@@ -46,7 +46,7 @@ public class Pattern
 			increment = 5;
 			for(int loop = 0; loop < gridLength; loop ++) {
 				int index = loop; //Column start
-				int probability = isBingo(index, increment, grid);
+				int probability = countSelected(index, increment, grid);
 				
 				if(probability == gridLength) {
 					hasBingo = true;
@@ -64,7 +64,7 @@ public class Pattern
 			int index = 0;
 			// Step 6 gives 0, 6, 12, 18, 24.
 			increment = 6;
-			int probability = isBingo(index, increment, grid);
+			int probability = countSelected(index, increment, grid);
 			
 			if(probability == gridLength) {
 				hasBingo = true;
@@ -81,7 +81,7 @@ public class Pattern
 			int index = 4;
 			// Step 4 gives 4, 8, 12, 16, 20.
 			increment = 4;
-			int probability = isBingo(index, increment, grid);
+			int probability = countSelected(index, increment, grid);
 			
 			if(probability == gridLength) {
 				hasBingo = true;
@@ -124,7 +124,7 @@ public class Pattern
 	/// Counts the selected cells among five children, starting at index and stepping by increment.
 	/// The grid needs at least 25 children with a BingoComponent each.
 	/// </summary>
-	int isBingo(int index, int increment, UIGrid grid) {
+	int countSelected(int index, int increment, UIGrid grid) {
 		int totalSelected = 0;
 		for(int count = 0; count < 5; count ++) {
 			BingoComponent bingoComp = grid.GetChild(index).GetComponent<BingoComponent>();

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class TestNotify : MonoBehaviour
 { 
-    AndroidJavaObject toastExample;
+    AndroidJavaObject notify;
     AndroidJavaObject activityContext = null;
 
 	// Use this for initialization
 	void Start () {
 		// Builds the plugin objects only once per component.
-		if(toastExample == null)
+		if(notify == null)
 		{
 			// The using blocks release the Java class references once the values are read.
 			using(AndroidJavaClass actClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
@@ -20,14 +20,14 @@ public class TestNotify : MonoBehaviour
 			{
 				if(pluginClass != null)
 				{
-					toastExample = pluginClass.CallStatic<AndroidJavaObject>("instance");
-					toastExample.Call("setContext",activityContext);
+					notify = pluginClass.CallStatic<AndroidJavaObject>("instance");
+					notify.Call("setContext",activityContext);
 						
 					// The notification call is posted to the Android UI thread through the current
 					// activity.
 					activityContext.Call("runOnUiThread",new AndroidJavaRunnable(()=>{
 						         
-						toastExample.Call("showNotification","Notification","This is a Toast message");
+						notify.Call("showNotification","Notification","This is a Toast message");
 						}));
 				}else{
 					Debug.Log ("pluginClass == NULL");

@@ -14,12 +14,12 @@ public class TextThemeManager : MonoBehaviour {
     
     private void updateTextColor(){
         
-        int mlevelTheme = PreferenceManager.levelTheme;
-        UILabel mLabel = gameObject.GetComponent<UILabel>();
+        int levelTheme = PreferenceManager.levelTheme;
+        UILabel label = gameObject.GetComponent<UILabel>();
         
         // The stored theme number, 1 by default, must exist in THEME_TO_TEXT_COLOR_MAP. The object
         // needs a UILabel.
-        mLabel.color = Constants.THEME_TO_TEXT_COLOR_MAP[mlevelTheme];
-        Debug.Log("theme: " + mlevelTheme);
+        label.color = Constants.THEME_TO_TEXT_COLOR_MAP[levelTheme];
+        Debug.Log("theme: " + levelTheme);
     }
 }
