@@ -8,7 +8,7 @@ public class Bingo
 	public bool isCornerPattern = false;
 	public bool mIsBingo = false;
 	public int bingoRow = -1;
-	public int bingCol = -1;
+	public int bingoCol = -1;
 	public List<int> winProbabilities = new List<int>();
 	public Bingo ()
 	{
@@ -107,7 +107,7 @@ public class Bingo
 	/// Turns the best line's mark count into a percentage of 5, e.g. a best of 3 gives 60. Sort
 	/// reorders the list in place.
 	/// </summary>
-	public int getWinningProbablity() {
+	public int getWinningProbability() {
 		float percentage = 0;
 
 		if(winProbabilities.Count > 0) {

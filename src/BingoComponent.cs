@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Pattern reads mBingoNumer.mIsSelected, not this component's mIsSelected.
+/// Pattern reads mBingoNumber.mIsSelected, not this component's mIsSelected.
 /// </summary>
 public class BingoComponent : MonoBehaviour
 {
-	public BingoNumber mBingoNumer;
+	public BingoNumber mBingoNumber;
 	public bool mIsSelected = false;
 	// Use this for initialization
 	void Start ()

@@ -100,7 +100,7 @@ public class Pattern
 			int loop = 0;
 			for(loop = 0; loop < indexArray.Length; loop++) {
 				BingoComponent bingoComp = grid.GetChild(indexArray[loop]).GetComponent<BingoComponent>();
-				if(bingoComp.mBingoNumer.mIsSelected){
+				if(bingoComp.mBingoNumber.mIsSelected){
 					selected++;
 				}
 			}
@@ -112,7 +112,7 @@ public class Pattern
 			bingo.winProbabilities.Add(selected);
 		}
 		
-		bingo.bingCol = col;
+		bingo.bingoCol = col;
 		bingo.bingoRow = row;
 		bingo.isLeftDiagonal = isLeftDiagonal;
 		bingo.isRightDiagonal = isRightDiagonal;
@@ -128,7 +128,7 @@ public class Pattern
 		int totalSelected = 0;
 		for(int count = 0; count < 5; count ++) {
 			BingoComponent bingoComp = grid.GetChild(index).GetComponent<BingoComponent>();
-			if(bingoComp.mBingoNumer.mIsSelected) {
+			if(bingoComp.mBingoNumber.mIsSelected) {
 				totalSelected ++;
 			}
 			index += increment;

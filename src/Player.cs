@@ -186,7 +186,7 @@ public class Player
 
 			if (index != -1) {
 				BingoComponent comp = elements [index].gameObject.GetComponent<BingoComponent> ();
-				comp.mBingoNumer.mIsSelected = true;
+				comp.mBingoNumber.mIsSelected = true;
 				elements [index].color = Color.blue;
 
 				//Pattern
@@ -197,7 +197,7 @@ public class Player
 			// bingoCheck stays null when the drawn number is not on this card, so the win chance
 			// is only refreshed after a mark.
 			if (bingoCheck != null) {
-				int winChance = bingoCheck.getWinningProbablity ();
+				int winChance = bingoCheck.getWinningProbability ();
 				updateWinChance (winChance);
 
 				if (bingoCheck.isBingo ()) {
@@ -228,7 +228,7 @@ public class Player
 			GameObject child = mGridElements[cnt].gameObject;
 			UILabel label = child.GetComponent<UILabel>();
 			label.text = bingoNumber.mNumber.ToString();
-			child.gameObject.GetComponent<BingoComponent>().mBingoNumer = bingoNumber;
+			child.gameObject.GetComponent<BingoComponent>().mBingoNumber = bingoNumber;
 
 			letterIndex++;
 

@@ -11,7 +11,7 @@ public class SoundManager : MonoBehaviour {
 	
 	 public static SoundManager myInstance;
 
-	 private int mAudioSate = 1;
+	 private int mAudioState = 1;
 	 
 	 /// <summary>
 	 /// The first instance survives scene loads and later copies destroy themselves. The clip

@@ -33,10 +33,10 @@ public class WinPattern : MonoBehaviour {
         for (int i = 0; i < count; i ++) {
             // Row i starts at i*5 with step 1, so row 2 is cells 10..14.
             int start = (i * 5);
-            List<GameObject> itmes = getElements(start,increment,mGrid);
-            highlightElements(itmes,true);
+            List<GameObject> items = getElements(start,increment,mGrid);
+            highlightElements(items,true);
             yield return new WaitForSeconds(mSpeed);
-            highlightElements(itmes,false);
+            highlightElements(items,false);
         }
          StartCoroutine("animateColumns");
         
@@ -49,10 +49,10 @@ public class WinPattern : MonoBehaviour {
         for (int i = 0; i < count; i ++) {
             // Column i uses step 5, so column 1 is 1, 6, 11, 16, 21.
             int start = (i);
-            List<GameObject> itmes = getElements(start,increment,mGrid);
-            highlightElements(itmes,true);
+            List<GameObject> items = getElements(start,increment,mGrid);
+            highlightElements(items,true);
             yield return new WaitForSeconds(mSpeed);
-            highlightElements(itmes,false);
+            highlightElements(items,false);
         }
         StartCoroutine("animateDiagonals");
     
@@ -105,13 +105,13 @@ public class WinPattern : MonoBehaviour {
          StartCoroutine("animateRows");
      }
     
-    private void highlightElements(List<GameObject> itmes,bool isHighlight){
+    private void highlightElements(List<GameObject> items,bool isHighlight){
         
         // Expects at least 5 items. Each cell needs a child named "highlight", or FindChild
         // returns null and this throws.
         for(int i = 0; i < 5; i ++){
             
-            GameObject item = itmes[i];
+            GameObject item = items[i];
             if(isHighlight){
                 item.transform.FindChild("highlight").gameObject.SetActive(true);
             }else{

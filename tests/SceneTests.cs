@@ -34,7 +34,7 @@ public class SceneTests : EngineTest
 		try {
 			loadGame();
 			UIGrid grid = Scenes.find<UIGrid>("grid");
-			List<BingoNumber> cells = grid.GetChildList().Select(cell => cell.GetComponent<BingoComponent>().mBingoNumer).ToList();
+			List<BingoNumber> cells = grid.GetChildList().Select(cell => cell.GetComponent<BingoComponent>().mBingoNumber).ToList();
 			GameObject bingo = GameObject.Find("profile").transform.FindChild("bingo").gameObject;
 			int drawn = 0;
 			while(!bingo.activeSelf) {
@@ -69,12 +69,12 @@ public class SceneTests : EngineTest
 		loadGame();
 		UIGrid grid = Scenes.find<UIGrid>("grid");
 		foreach(int cell in new[] { 0, 4, 20, 24 })
-			grid.GetChild(cell).GetComponent<BingoComponent>().mBingoNumer.mIsSelected = true;
+			grid.GetChild(cell).GetComponent<BingoComponent>().mBingoNumber.mIsSelected = true;
 		Bingo check = new Pattern().CheckForBingo(grid);
-		Assert.Equal(80, check.getWinningProbablity());
+		Assert.Equal(80, check.getWinningProbability());
 		Assert.False(check.isBingo());
 
-		grid.GetChild(12).GetComponent<BingoComponent>().mBingoNumer.mIsSelected = true;
+		grid.GetChild(12).GetComponent<BingoComponent>().mBingoNumber.mIsSelected = true;
 		check = new Pattern().CheckForBingo(grid);
 		Assert.True(check.isBingo() && check.isCornerPattern);
 	}
